@@ -9,7 +9,7 @@ namespace Torritix.ClientSystemUpdate.Logging {
     /// Writes log entries as an XML document whose last bytes are always the footer, so appends can
     /// overwrite the footer in place instead of rewriting the file.
     /// </summary>
-    internal class LogToXML {
+    internal class LogToXML : ILogMethod {
         internal string _xmlHeader;
         internal string _xmlFooter;
         /// <summary>
