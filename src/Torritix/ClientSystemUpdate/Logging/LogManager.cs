@@ -147,13 +147,12 @@ namespace Torritix.ClientSystemUpdate.Logging {
         }
 
         /// <summary>
-        /// Yields lines newest first by scanning backwards for '\n' bytes. The single byte value 10
-        /// also matches the low byte of other UTF-16 characters, so a line can split mid-character.
+        /// Yields lines newest first, without their '\n', by scanning backwards one UTF-16
+        /// character (two bytes) at a time for '\n'.
         /// </summary>
         internal static IEnumerable<string> GetLinesReversed(string filePath) {
             int end = -1;
-            //Since we know we have always have "\r\n" at the end of every log entry (
-            //written by LogToXml.cs), we "only" have to deal with the '\n'
+            //Every log entry ends in '\n' (written by LogToXml.cs), so lines are split at '\n' only
             end = Convert.ToInt32('\n');
 
             //Wait for the file lock if someone is already using it to write in to the file.
@@ -164,12 +163,13 @@ namespace Torritix.ClientSystemUpdate.Logging {
                     while (pos + fs.Length >= 0) {
                         bool full = false;
                         while (!full) {
-                            pos--;
+                            pos -= 2;
                             // This way we can get away with only one loop to look for both elements
                             if ((pos + fs.Length) >= 0) {
                                 fs.Seek(pos, SeekOrigin.End);
 
-                                if (fs.ReadByte() == end) {
+                                // '\n' in UTF-16LE is the low byte 10 followed by the high byte 0.
+                                if (fs.ReadByte() == end && fs.ReadByte() == 0) {
                                     full = true;
                                 }
                             } else {
@@ -178,11 +178,9 @@ namespace Torritix.ClientSystemUpdate.Logging {
                             }
                         }
 
-                        // Find the exact length we need
-                        int len = (int)(lastPos - pos);
-                        if (len <= 0) {
-                            break;
-                        }
+                        // Find the exact length we need: from just past this '\n' (or the
+                        // start of the file) to the '\n' that ends the line
+                        int len = (int)(lastPos - pos - 2);
 
                         byte[] data = new byte[len];
                         fs.Read(data, 0, len);
@@ -307,7 +305,8 @@ namespace Torritix.ClientSystemUpdate.Logging {
                 return;
             }
             // Newlines are removed so the regex, whose '.' does not match '\n', can see each entry
-            // as one run of text.
+            // as one run of text; where that joins all entries into one line, the lazy match still
+            // ends each match at the nearest end tag.
             entireLog = entireLog.Replace(Environment.NewLine, string.Empty);
 
             lock (LogManager.FileLock) { //Wait for the file lock if someone is already using it to write in to the file.
@@ -325,8 +324,8 @@ namespace Torritix.ClientSystemUpdate.Logging {
                         try {
                             // Could have extraneous stuff, keep only the inner XML
                             int tagIndex = entry.Value.LastIndexOf("<LogEntry>");
-                            // LastIndexOf keeps only the last start tag in a match, dropping any
-                            // garbled text before it.
+                            // LastIndexOf keeps only the last start tag in a match, dropping an
+                            // entry cut short by stray text before it.
                             string xmlPart = entry.Value.Substring(tagIndex);
 
                             XDocument.Parse(xmlPart);
@@ -350,9 +349,9 @@ namespace Torritix.ClientSystemUpdate.Logging {
         //from whatever XML the field log entry uses - we probably should not monkey with the log format in the future
         //due to this dependency
         System.Text.RegularExpressions.MatchCollection FindLogEntries(string data) {
-            // The greedy ".*" together with the newline removal means a single match can run from
-            // the first start tag to the last end tag.
-            System.Text.RegularExpressions.MatchCollection mc = System.Text.RegularExpressions.Regex.Matches(data, "<LogEntry>.*</LogEntry>");
+            // The lazy ".*?" ends each match at the first end tag after its start tag, so each
+            // match holds one entry, or a damaged entry and the entry after it.
+            System.Text.RegularExpressions.MatchCollection mc = System.Text.RegularExpressions.Regex.Matches(data, "<LogEntry>.*?</LogEntry>");
             return mc;
         }
 
@@ -404,14 +403,15 @@ namespace Torritix.ClientSystemUpdate.Logging {
                                     !data.Contains(System.Text.RegularExpressions.Regex.Replace(LogEntryXmlFields.appversion + "=\"" + appVersion + "\"", @"\s", ""))){
                                         data = ReplaceXmlAttributeValue(data, LogEntryXmlFields.appname, appName);
                                         data = ReplaceXmlAttributeValue(data, LogEntryXmlFields.appversion, appVersion);
-
-                                        // Write the current logEntry line.
-                                        logFileWriter.WriteLine(data);
-
-                                        // Move the reader ptr to end of the file.
-                                        logFileWriter.Write(logFileReader.ReadToEnd());
-                                        break;
                                     }
+
+                                    // Write the current logEntry line.
+                                    logFileWriter.WriteLine(data);
+
+                                    // The rest is copied as it is, so the file still ends in the
+                                    // footer that appends overwrite.
+                                    logFileWriter.Write(logFileReader.ReadToEnd());
+                                    break;
                                 }
                                 // Write the current logEntry line.
                                 logFileWriter.WriteLine(data);
