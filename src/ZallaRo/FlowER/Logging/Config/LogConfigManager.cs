@@ -65,9 +65,8 @@ namespace ZallaRo.FlowER.Logging.Config
 		/// </returns>
 		private static LoggingSetting LoadConfig()
 		{
-			// This is plain concatenation, so it relies on BaseDirectory ending with a directory
-			// separator.
-			string path = AppDomain.CurrentDomain.BaseDirectory + LOG_CONFIG_NAME;
+			// BaseDirectory may or may not end with a directory separator.
+			string path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, LOG_CONFIG_NAME);
 
 			// A missing file throws LoggingException. Logger catches it, so the entry is lost and
 			// the failure is reported to the event log.
