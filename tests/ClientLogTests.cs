@@ -74,7 +74,7 @@ namespace Torritix.ClientSystemUpdate.Logging.Tests {
         }
 
         [Fact]
-        public void ExceptionIsWrittenOnlyInCloneModeWithNumberedDuplicateKeys() {
+        public void ExceptionIsWrittenWithNumberedDuplicateKeys() {
             Exception error;
             try {
                 throw new InvalidOperationException("broken");
@@ -86,21 +86,17 @@ namespace Torritix.ClientSystemUpdate.Logging.Tests {
             error.Data["Skipped"] = null;
 
             _logger.WriteToLog(error);
-            Assert.False(File.Exists(LogPath));
-
-            InternalSettings.Default.DebugMode = DebugModes.Clone;
-            _logger.WriteToLog(error);
 
             XElement entry = Log().Root.Element("LogEntry");
-            Assert.Equal("Debug", (string)entry.Element("level"));
+            Assert.Equal("Diagnostic", (string)entry.Element("level"));
             Assert.Equal("Runtime Exception", (string)entry.Element("message"));
-            Assert.NotEmpty((string)entry.Element("trace"));
+            Assert.Equal(GetType().FullName + ".ExceptionIsWrittenWithNumberedDuplicateKeys", (string)entry.Element("source"));
             XElement data = entry.Element("data");
             Assert.Equal(new[] { "Error", "Type", "Error2", "Error3", "Stack" }, data.Elements().Select(e => e.Name.LocalName));
             Assert.Equal("broken", (string)data.Element("Error"));
             Assert.Equal("System.InvalidOperationException", (string)data.Element("Type"));
             Assert.Equal("from data", (string)data.Element("Error3"));
-            Assert.Contains("ExceptionIsWrittenOnlyInCloneMode", (string)data.Element("Stack"));
+            Assert.Contains("ExceptionIsWrittenWithNumberedDuplicateKeys", (string)data.Element("Stack"));
         }
 
         [Fact]

@@ -2,12 +2,15 @@ using System;
 using System.Collections;
 using System.IO;
 using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
 using System.Web;
 using System.Xml;
 using Xunit;
 using ZallaRo.FlowER.Logging.Config;
 using ZallaRo.FlowER.Logging.Formatters;
 using ZallaRo.FlowER.Logging.LogEntries;
+using ZallaRo.FlowER.Logging.Sinks;
 
 namespace ZallaRo.FlowER.Logging.Tests
 {
@@ -68,6 +71,19 @@ namespace ZallaRo.FlowER.Logging.Tests
 
 			Assert.False(File.Exists(LogFile("Warning")));
 			Assert.EndsWith("kept", File.ReadAllText(LogFile("info")).TrimEnd());
+		}
+
+		[Fact]
+		public void SinkRequestedByManyThreadsAtOnceIsCreatedOnce()
+		{
+			for (int round = 0; round < 200; round++)
+			{
+				var data = new FileSinkData { Name = "s" + round, TypeName = "ZallaRo.FlowER.Logging.Sinks.FileSink", FileName = "x.log" };
+				var barrier = new Barrier(4);
+				Task<ILogSink>[] tasks = Enumerable.Range(0, 4).Select(i => Task.Factory.StartNew(() => { barrier.SignalAndWait(); return SinkFactory.GetSink(data); }, TaskCreationOptions.LongRunning)).ToArray();
+
+				Assert.Single(tasks.Select(t => t.Result).Distinct());
+			}
 		}
 
 		[Fact]

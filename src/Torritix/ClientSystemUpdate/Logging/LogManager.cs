@@ -300,16 +300,17 @@ namespace Torritix.ClientSystemUpdate.Logging {
         /// <summary>This attempts to recover entries/data that may be corrupt in the log; the recovered log is
         /// written to the default clientSystemLog.xml path</summary>
         public void RecoverLog() {
-            string entireLog = this.ReadLog();
-            if (string.IsNullOrEmpty(entireLog)) {
-                return;
-            }
-            // Newlines are removed so the regex, whose '.' does not match '\n', can see each entry
-            // as one run of text; where that joins all entries into one line, the lazy match still
-            // ends each match at the nearest end tag.
-            entireLog = entireLog.Replace(Environment.NewLine, string.Empty);
-
+            // The lock is held from the read to the rewrite, so no entry written in between is lost.
             lock (LogManager.FileLock) { //Wait for the file lock if someone is already using it to write in to the file.
+                string entireLog = this.ReadLog();
+                if (string.IsNullOrEmpty(entireLog)) {
+                    return;
+                }
+                // Newlines are removed so the regex, whose '.' does not match '\n', can see each entry
+                // as one run of text; where that joins all entries into one line, the lazy match still
+                // ends each match at the nearest end tag.
+                entireLog = entireLog.Replace(Environment.NewLine, string.Empty);
+
                 // Attempt to find all the log entries (using regex)
                 System.Text.StringBuilder recoveredLog = new System.Text.StringBuilder();
                 var entries = this.FindLogEntries(entireLog);
@@ -418,6 +419,8 @@ namespace Torritix.ClientSystemUpdate.Logging {
                             }
                         };
                     };
+                    // The new log is complete, so the moved-aside original is no longer needed.
+                    File.Delete(appTempLogPath);
                 } catch (Exception) {                   
                     // Moves the partly written file to a random name so the original can be moved
                     // back, then deletes it.

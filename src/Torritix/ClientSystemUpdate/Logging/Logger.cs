@@ -32,7 +32,7 @@ namespace Torritix.ClientSystemUpdate.Logging {
             String sourceInfo = sf.GetMethod().ReflectedType.FullName+"."+sf.GetMethod().Name;
 
             LogEntry logEntry = new LogEntry{
-                Level = LogLevel.Debug,
+                Level = LogLevel.Diagnostic,
                 Message = "Runtime Exception",
                 Source = sourceInfo
             };

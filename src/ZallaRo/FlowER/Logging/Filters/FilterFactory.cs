@@ -33,22 +33,27 @@ namespace ZallaRo.FlowER.Logging.Filters
 				throw new ArgumentNullException("filterData");
 			}
 
-			// Create hashtable.
-			if (ms_Filters == null)
+			// One lock makes the table's creation and each find-or-add a single step, so threads
+			// asking for the same filter at once get one instance.
+			lock (ms_SyncObject)
 			{
-				ms_Filters = new Hashtable();
-			}
+				// Create hashtable.
+				if (ms_Filters == null)
+				{
+					ms_Filters = new Hashtable();
+				}
 			
-			// Try to find filter.
-			if (!ms_Filters.ContainsKey(filterData))
-			{
-				// Create the filter by reflection.
-				ILogFilter logFilter = CreateFilter(filterData);
-				ms_Filters.Add(filterData, logFilter);
-			}
+				// Try to find filter.
+				if (!ms_Filters.ContainsKey(filterData))
+				{
+					// Create the filter by reflection.
+					ILogFilter logFilter = CreateFilter(filterData);
+					ms_Filters.Add(filterData, logFilter);
+				}
 
-			// Return the filter instance.
-			return (ILogFilter)ms_Filters[filterData];
+				// Return the filter instance.
+				return (ILogFilter)ms_Filters[filterData];
+			}
 		}
 
 		/// <summary>
@@ -76,6 +81,8 @@ namespace ZallaRo.FlowER.Logging.Filters
 		#region Private fields
 
 		private static Hashtable ms_Filters;
+
+		private static object ms_SyncObject = new object();
 
 		#endregion
 	}

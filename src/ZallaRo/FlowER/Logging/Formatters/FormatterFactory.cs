@@ -33,22 +33,27 @@ namespace ZallaRo.FlowER.Logging.Formatters
 				throw new ArgumentNullException("formatterData");
 			}
 
-			// Create hashtable.
-			if (ms_Formatters == null)
+			// One lock makes the table's creation and each find-or-add a single step, so threads
+			// asking for the same formatter at once get one instance.
+			lock (ms_SyncObject)
 			{
-				ms_Formatters = new Hashtable();
-			}
+				// Create hashtable.
+				if (ms_Formatters == null)
+				{
+					ms_Formatters = new Hashtable();
+				}
 			
-			// Try to find formatter.
-			if (!ms_Formatters.ContainsKey(formatterData))
-			{
-				// Create the formatter by reflection.
-				ILogFormatter logFormatter = CreateFormatter(formatterData);
-				ms_Formatters.Add(formatterData, logFormatter);
-			}
+				// Try to find formatter.
+				if (!ms_Formatters.ContainsKey(formatterData))
+				{
+					// Create the formatter by reflection.
+					ILogFormatter logFormatter = CreateFormatter(formatterData);
+					ms_Formatters.Add(formatterData, logFormatter);
+				}
 
-			// Return the formatter instance.
-			return (ILogFormatter)ms_Formatters[formatterData];
+				// Return the formatter instance.
+				return (ILogFormatter)ms_Formatters[formatterData];
+			}
 		}
 
 		/// <summary>
@@ -76,6 +81,8 @@ namespace ZallaRo.FlowER.Logging.Formatters
 		#region Private fields
 
 		private static Hashtable ms_Formatters;
+
+		private static object ms_SyncObject = new object();
 
 		#endregion
 	}

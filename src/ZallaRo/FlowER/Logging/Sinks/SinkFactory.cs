@@ -33,22 +33,27 @@ namespace ZallaRo.FlowER.Logging.Sinks
 				throw new ArgumentNullException("sinkData");
 			}
 
-			// Create hashtable.
-			if (ms_Sinks == null)
+			// One lock makes the table's creation and each find-or-add a single step, so threads
+			// asking for the same sink at once get one instance.
+			lock (ms_SyncObject)
 			{
-				ms_Sinks = new Hashtable();
-			}
+				// Create hashtable.
+				if (ms_Sinks == null)
+				{
+					ms_Sinks = new Hashtable();
+				}
 			
-			// Try to find sink.
-			if (!ms_Sinks.ContainsKey(sinkData))
-			{
-				// Create the sink by reflection.
-				ILogSink logSink = CreateSink(sinkData);
-				ms_Sinks.Add(sinkData, logSink);
-			}
+				// Try to find sink.
+				if (!ms_Sinks.ContainsKey(sinkData))
+				{
+					// Create the sink by reflection.
+					ILogSink logSink = CreateSink(sinkData);
+					ms_Sinks.Add(sinkData, logSink);
+				}
 
-			// Return the sink instance.
-			return (ILogSink)ms_Sinks[sinkData];
+				// Return the sink instance.
+				return (ILogSink)ms_Sinks[sinkData];
+			}
 		}
 
 		/// <summary>
@@ -76,6 +81,8 @@ namespace ZallaRo.FlowER.Logging.Sinks
 		#region Private fields
 
 		private static Hashtable ms_Sinks;
+
+		private static object ms_SyncObject = new object();
 
 		#endregion
 	}
