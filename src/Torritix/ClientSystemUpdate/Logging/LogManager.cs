@@ -11,8 +11,8 @@ namespace Torritix.ClientSystemUpdate.Logging {
     /// <summary>Allows maintenance of the log</summary>
     public class LogManager {
 
-        internal static System.Text.Encoding Encoder {
-            get { return _encoder; }
+        internal static System.Text.Encoding Encoding {
+            get { return _encoding; }
         }
 
         /// <summary>
@@ -51,7 +51,7 @@ namespace Torritix.ClientSystemUpdate.Logging {
             return result;
         }
 
-        static System.Text.Encoding _encoder = System.Text.Encoding.Unicode;
+        static System.Text.Encoding _encoding = System.Text.Encoding.Unicode;
         internal static readonly object FileLock = new object();
 
         /// <summary>
@@ -63,10 +63,10 @@ namespace Torritix.ClientSystemUpdate.Logging {
             string middle = string.Empty;
             string xmlEntryStartTag = "<LogEntry>";
             char[] start = xmlEntryStartTag.Reverse().ToArray();
-            byte[] startBytes = _encoder.GetBytes(start);
+            byte[] startBytes = _encoding.GetBytes(start);
             string xmlEntryEndTag = "</LogEntry>";
             char[] end = xmlEntryEndTag.Reverse().ToArray();
-            byte[] endBytes = _encoder.GetBytes(end);
+            byte[] endBytes = _encoding.GetBytes(end);
 
             //Wait for the file lock if someone is already using it to write in to the file.
             lock(FileLock){
@@ -138,7 +138,7 @@ namespace Torritix.ClientSystemUpdate.Logging {
                         fs.Read(data, 0, len);
                         offset = pos;
 
-                        middle = _encoder.GetString(data);
+                        middle = _encoding.GetString(data);
 
                         yield return middle;
                     }
@@ -185,7 +185,7 @@ namespace Torritix.ClientSystemUpdate.Logging {
                         byte[] data = new byte[len];
                         fs.Read(data, 0, len);
                         lastPos = pos;
-                        string retValue = _encoder.GetString(data);
+                        string retValue = _encoding.GetString(data);
                         yield return retValue;
                     }
                 }
@@ -342,7 +342,7 @@ namespace Torritix.ClientSystemUpdate.Logging {
                 recoveredLog.Append(logToXML._xmlFooter);
 
                 // Write out the cleaned log
-                System.IO.File.WriteAllText(this.LogPath, recoveredLog.ToString(), logToXML._encoder);
+                System.IO.File.WriteAllText(this.LogPath, recoveredLog.ToString(), logToXML._encoding);
             }
         }
 
@@ -388,9 +388,9 @@ namespace Torritix.ClientSystemUpdate.Logging {
                 }
                 try {
                     // Open the current log for checking the log entries whether outdated or not.
-                    using (StreamReader logFileReader = new StreamReader(appTempLogPath, _encoder)) {
+                    using (StreamReader logFileReader = new StreamReader(appTempLogPath, _encoding)) {
                         // Create empty log.
-                        using (StreamWriter logFileWriter = new StreamWriter(File.Create(path), _encoder)) {
+                        using (StreamWriter logFileWriter = new StreamWriter(File.Create(path), _encoding)) {
                             string data;
                             // Read each line in the current log
                             while ((data = logFileReader.ReadLine()) != null) {

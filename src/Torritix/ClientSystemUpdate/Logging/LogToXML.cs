@@ -16,13 +16,13 @@ namespace Torritix.ClientSystemUpdate.Logging {
         /// UTF-16 little-endian, so every character costs two bytes; the append path's byte offsets
         /// depend on this encoding matching the one LogManager reads with.
         /// </summary>
-        internal System.Text.Encoding _encoder = System.Text.Encoding.Unicode;
+        internal System.Text.Encoding _encoding = System.Text.Encoding.Unicode;
 
         public LogToXML() {
             // The header carries the encoding name, log version, app name and app version;
             // UpdateLog later rewrites the appname and appversion attributes in this same line.
             _xmlHeader = "" +
-                    "<?xml version=\"1.0\" encoding=\"" + _encoder.WebName + "\" ?>\n" +
+                    "<?xml version=\"1.0\" encoding=\"" + _encoding.WebName + "\" ?>\n" +
                     "<LogEntries version=\"" + InternalSettings.Default.LogVersion + "\" " +
                     "appname=\"" + InternalSettings.Default.LogAppName + "\" " +
                     "appversion=\"" + InternalSettings.Default.AppDisplayProductVersion + "\">\n";
@@ -61,7 +61,7 @@ namespace Torritix.ClientSystemUpdate.Logging {
                                 Directory.CreateDirectory(directoryName);
                             }
 
-                            using(StreamWriter writer = new StreamWriter(logPath, isAppend, _encoder)){
+                            using(StreamWriter writer = new StreamWriter(logPath, isAppend, _encoding)){
                                 writer.Write(_xmlHeader);
 
 								if(logEntries.Count > 0) {
@@ -96,7 +96,7 @@ namespace Torritix.ClientSystemUpdate.Logging {
                             // Open file
                             using(FileStream fs = new FileStream(logPath, FileMode.Open, FileAccess.ReadWrite, FileShare.None)){
                                 // Overwrite footer with log entry
-                                Int64 offset = _encoder.GetByteCount(_xmlFooter);
+                                Int64 offset = _encoding.GetByteCount(_xmlFooter);
                                 // Negative because the seek is from the end: with UTF-16 the
                                 // 14-character footer is 28 bytes, so writing starts 28 bytes
                                 // before the end and replaces it.
@@ -104,7 +104,7 @@ namespace Torritix.ClientSystemUpdate.Logging {
 
                                 // The footer is written again after the entry so the file still
                                 // ends in a closing tag.
-                                Byte[] data = _encoder.GetBytes(logEntry.ToXml() + _xmlFooter);
+                                Byte[] data = _encoding.GetBytes(logEntry.ToXml() + _xmlFooter);
                                 fs.Seek(offset, SeekOrigin.End);
                                 fs.Write(data, 0, data.Length);
                                 fs.Flush();
@@ -123,7 +123,7 @@ namespace Torritix.ClientSystemUpdate.Logging {
         }
 
         /// <summary>Writes the given string directly to the log</summary>
-        public void Write(String msg, LogLevel loglevel) {
+        public void Write(String msg, LogLevel logLevel) {
             LogEntry log = new LogEntry();
             System.Diagnostics.StackTrace stackTrace = new System.Diagnostics.StackTrace();
             // Frame 2 skips this method and the Logger.WriteToLog overload that calls it, so the
@@ -133,7 +133,7 @@ namespace Torritix.ClientSystemUpdate.Logging {
 
             log.Source = source;
             log.Message = msg;
-            log.Level = loglevel;
+            log.Level = logLevel;
 
             this.Write(log);
         }
