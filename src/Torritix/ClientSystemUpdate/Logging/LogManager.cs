@@ -60,7 +60,6 @@ namespace Torritix.ClientSystemUpdate.Logging {
         /// reversed because bytes are compared while moving towards the start of the file.
         /// </summary>
         internal static IEnumerable<string> GetElementsReversed(string filePath) {
-            string middle = string.Empty;
             string xmlEntryStartTag = "<LogEntry>";
             char[] start = xmlEntryStartTag.Reverse().ToArray();
             byte[] startBytes = _encoding.GetBytes(start);
@@ -138,9 +137,7 @@ namespace Torritix.ClientSystemUpdate.Logging {
                         fs.Read(data, 0, len);
                         offset = pos;
 
-                        middle = _encoding.GetString(data);
-
-                        yield return middle;
+                        yield return _encoding.GetString(data);
                     }
                 }
             }
@@ -151,9 +148,8 @@ namespace Torritix.ClientSystemUpdate.Logging {
         /// character (two bytes) at a time for '\n'.
         /// </summary>
         internal static IEnumerable<string> GetLinesReversed(string filePath) {
-            int end = -1;
             //Every log entry ends in '\n' (written by LogToXml.cs), so lines are split at '\n' only
-            end = Convert.ToInt32('\n');
+            int end = '\n';
 
             //Wait for the file lock if someone is already using it to write in to the file.
             lock (FileLock) {
@@ -205,7 +201,6 @@ namespace Torritix.ClientSystemUpdate.Logging {
         /// </summary>
         public static List<string> GetRecentLogLines(string filePath, int take) {
             List<string> retVal = new List<string>();
-            string middle = string.Empty;
 
             IEnumerable<string> elements = GetLinesReversed(filePath);
             using (IEnumerator<string> enumerator = elements.GetEnumerator()) {
@@ -214,8 +209,7 @@ namespace Torritix.ClientSystemUpdate.Logging {
                         break;
                     }
 
-                    middle = enumerator.Current;
-                    retVal.Add(middle);
+                    retVal.Add(enumerator.Current);
                 }
             }
 
@@ -379,13 +373,9 @@ namespace Torritix.ClientSystemUpdate.Logging {
         /// </summary>
         internal static void UpdateLog(string path, string appName, string appVersion, string appTempLogPath) {
             if(File.Exists(path)) {
-                try {
-                    // The log is moved aside first so a new file can be written at the original
-                    // path; if that copy fails, the catch below restores the moved file.
-                    File.Move(path, appTempLogPath);
-                } catch(Exception e) {
-                    throw e;
-                }
+                // The log is moved aside first so a new file can be written at the original
+                // path; if that copy fails, the catch below restores the moved file.
+                File.Move(path, appTempLogPath);
                 try {
                     // Open the current log for checking the log entries whether outdated or not.
                     using (StreamReader logFileReader = new StreamReader(appTempLogPath, _encoding)) {

@@ -21,7 +21,7 @@ namespace Torritix.ClientSystemUpdate.Logging {
         public LogToXML() {
             // The header carries the encoding name, log version, app name and app version;
             // UpdateLog later rewrites the appname and appversion attributes in this same line.
-            _xmlHeader = "" +
+            _xmlHeader =
                     "<?xml version=\"1.0\" encoding=\"" + _encoding.WebName + "\" ?>\n" +
                     "<LogEntries version=\"" + InternalSettings.Default.LogVersion + "\" " +
                     "appname=\"" + InternalSettings.Default.LogAppName + "\" " +
