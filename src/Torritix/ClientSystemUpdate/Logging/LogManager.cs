@@ -181,8 +181,7 @@ namespace Torritix.ClientSystemUpdate.Logging {
                         byte[] data = new byte[len];
                         fs.Read(data, 0, len);
                         lastPos = pos;
-                        string retValue = _encoding.GetString(data);
-                        yield return retValue;
+                        yield return _encoding.GetString(data);
                     }
                 }
             }

@@ -71,10 +71,10 @@ namespace ZallaRo.FlowER.Logging
 					ILogFormatter logFormatter = FormatterFactory.GetFormatter(formatterData);
 
 					// Create the sink data.
-					SinkData SinkData = LogConfigManager.GetSinkData(destinationData);
+					SinkData sinkData = LogConfigManager.GetSinkData(destinationData);
 					
 					// Get the sink instance.
-					ILogSink logSink = SinkFactory.GetSink(SinkData);
+					ILogSink logSink = SinkFactory.GetSink(sinkData);
 
 					// Send data to outside.
 					logSink.SendMessage(log, logFormatter.Format(log));

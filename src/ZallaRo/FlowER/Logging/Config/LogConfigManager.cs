@@ -80,13 +80,11 @@ namespace ZallaRo.FlowER.Logging.Config
 			// Open the config file for read.
 			using (StreamReader reader = new StreamReader(path))
 			{
-				// Create vlaue and deserializer.
-				XmlSerializer serialzer = new XmlSerializer(typeof(LoggingSetting));
-				object value = serialzer.Deserialize(reader);
-				reader.Close();
+				// Create the deserializer.
+				XmlSerializer serializer = new XmlSerializer(typeof(LoggingSetting));
 
 				// Convert into loggingSetting type.
-				return (LoggingSetting)value;
+				return (LoggingSetting)serializer.Deserialize(reader);
 			}
 		}
 
